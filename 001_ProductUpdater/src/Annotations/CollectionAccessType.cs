@@ -1,0 +1,25 @@
+namespace ProductUpdater.Annotations
+{
+    /// <summary>
+    /// Describes what a name in a method call is expected to do with a collection
+    /// </summary>
+    [System.Flags] public enum CollectionAccessType
+    {
+        /// <summary>
+        /// Method does not use or modify content of the collection.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Method only reads content of the collection but does not modify it.
+        /// </summary>
+        Read = 1,
+        /// <summary>
+        /// Method can change content of the collection but does not add new elements.
+        /// </summary>
+        ModifyExistingContent = 2,
+        /// <summary>
+        /// Method can add new elements to the collection.
+        /// </summary>
+        UpdatedContent = 2 | 4
+    }
+}

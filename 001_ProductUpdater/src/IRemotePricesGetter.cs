@@ -1,0 +1,7 @@
+namespace ProductUpdater
+{
+    public interface IRemotePricesGetter
+    {
+        string GetPrices();
+    }
+}

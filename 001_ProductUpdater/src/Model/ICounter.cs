@@ -1,0 +1,8 @@
+namespace ProductUpdater.Model
+{
+    public interface ICounter
+    {
+        int Value { get; }
+        void Increase();
+    }
+}

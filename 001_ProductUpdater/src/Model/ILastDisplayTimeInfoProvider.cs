@@ -1,0 +1,10 @@
+using System;
+
+namespace ProductUpdater.Model
+{
+    public interface ILastDisplayTimeInfoProvider
+    {
+        DateTime? GetLastDisplayTime();
+        void SetLastDisplayTime();
+    }
+}

@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace ProductUpdater.Model
+{
+    public class NotificationBetweenAppModel
+    {
+        [JsonProperty(PropertyName = "Action", Required = Required.Always)]
+        public string Action { get; set; }
+
+        [JsonProperty(PropertyName = "DelayTimeMilliseconds", Required = Required.AllowNull)]
+        public double DelayTimeMilliseconds { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ProductUpdater.Services
+{
+    public interface IPushNotificationManager
+    {
+        event Action<Notification> NotificationReceived;
+
+        void Subscribe();
+    }
+}

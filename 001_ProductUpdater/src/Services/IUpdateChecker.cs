@@ -1,0 +1,9 @@
+using ProductUpdater.Model;
+
+namespace ProductUpdater.Services
+{
+    public interface IUpdateChecker
+    {
+        bool IsNewVersionAvailable(IDravotoApplication dravotoApplication);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ProductUpdater.Services.NotificationDispatchers
+{
+    public interface INotifierProvider
+    {
+        INotifier GetNextNotifier();
+        void UpdateLastNotificationTime(System.DateTime lastNotificationTime);
+    }
+}

@@ -1,0 +1,9 @@
+namespace ProductUpdater.Tools
+{
+    internal enum AnalyticsEventType
+    {
+        ShowFakeInMainWindow,
+        ClickFakeInMainWindow,
+        CloseFakeInMainWindow
+    }
+}

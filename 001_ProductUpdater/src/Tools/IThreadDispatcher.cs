@@ -1,0 +1,9 @@
+using System;
+
+namespace ProductUpdater.Tools
+{
+    public interface IThreadDispatcher
+    {
+        void Invoke(Action action);
+    }
+}
