@@ -90,7 +90,7 @@ namespace ProductUpdater.Model
 
         public void DownloadUpdate(string updateType)
         {
-            _updateDownloader.Download(GetOnlineInstallerUrl(), updateType, AppType.ToString());
+            _updateDownloader.Download(GetOnlineInstallerUrl(), AppType.ToString(), updateType);
         }
 
         private DateTime ReadLastNotificationPopupTime(RegistryKey registryKey)

@@ -1,0 +1,7 @@
+namespace ProductUpdater.Model
+{
+    public class Subscription
+    {
+        public bool IsCanceledByUser { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ProductUpdater.Services
+{
+    public class Notification
+    {
+    }
+}
