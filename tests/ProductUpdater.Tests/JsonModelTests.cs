@@ -55,6 +55,8 @@ namespace ProductUpdater.Tests
 
             Assert.Equal("ShowOffer", notification.Action);
             Assert.Equal(1500, notification.DelayTimeMilliseconds);
+            Assert.Null(JsonConvert.DeserializeObject<NotificationBetweenAppModel>(
+                "{ 'Action': 'ShowOffer', 'DelayTimeMilliseconds': null }").DelayTimeMilliseconds);
             Assert.Throws<JsonSerializationException>(() =>
                 JsonConvert.DeserializeObject<NotificationBetweenAppModel>("{ 'DelayTimeMilliseconds': 1500 }"));
         }

@@ -8,6 +8,6 @@ namespace ProductUpdater.Model
         public string Action { get; set; }
 
         [JsonProperty(PropertyName = "DelayTimeMilliseconds", Required = Required.AllowNull)]
-        public double DelayTimeMilliseconds { get; set; }
+        public double? DelayTimeMilliseconds { get; set; }
     }
 }
