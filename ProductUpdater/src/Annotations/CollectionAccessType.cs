@@ -20,6 +20,6 @@ namespace ProductUpdater.Annotations
         /// <summary>
         /// Method can add new elements to the collection.
         /// </summary>
-        UpdatedContent = 2 | 4
+        UpdatedContent = ModifyExistingContent | 4
     }
 }
