@@ -104,10 +104,8 @@ namespace ProductUpdater.Model
             var registryHelper = new RegistryHelper();
             var applicationSettingsRegistryPath = @"Software\Dravoto\DravotoVideoConverter"; 
             var segmentProvider = new SegmentProvider(registryHelper, applicationSettingsRegistryPath);
-            var segmentName = segmentProvider.GetSegmentName();
-            var isFoundlingInstalled = segmentName == "fvcd";
 
-            return isFoundlingInstalled;
+            return segmentProvider.GetSegmentName() == "fvcd";
         }
     }
 }
