@@ -76,13 +76,13 @@ namespace ProductUpdater.Model
         private DateTime ReadInstallationTimestamp()
         {
             var (succeeded, value) = _registryHelper.ReadDateTime(Registry.LocalMachine,
-                _applicationRegistryPath, InstallationTimeStamp, CultureInfo.InvariantCulture);
+                _applicationRegistryPath, InstallationTimeStampString, CultureInfo.InvariantCulture);
 
             if (!succeeded)
             {
                 (succeeded, value) = _registryHelper.ReadDateTime(Registry.LocalMachine,
                 string.Format("{0}\\SystemSettings", _applicationRegistryPath),
-                InstallationTimeStamp, CultureInfo.InvariantCulture);
+                InstallationTimeStampString, CultureInfo.InvariantCulture);
             }
 
             return succeeded ? value : default(DateTime);
@@ -127,7 +127,7 @@ namespace ProductUpdater.Model
         private readonly string _applicationRegistryPath;
         private const string DefaultCulture = "en-US";
         private const string DefaultVersion = "0.0.0.0"; 
-        private const string InstallationTimeStamp = "InstallationTimeStamp";
+        private const string InstallationTimeStampString = "InstallationTimeStamp";
         private const string LastNotificationPopupTimeString = "LastNotificationPopupTime";
         private readonly string _applicationSettingsRegistryPath;
         private readonly IRegistryHelper _registryHelper;
